@@ -63,6 +63,7 @@ public class CannonRotate : MonoBehaviour {
             rotationValue += amountToRotateY;
  	        // rotationValue always stays within minimumY..maximumY degrees.
  	        rotationValue = Mathf.Clamp(rotationValue, minimumY, maximumY);
+ 	        applyRotation(rotationValue);
         } else {
         	cannonBase.animation.Stop();
         }

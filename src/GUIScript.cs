@@ -189,9 +189,7 @@ public class GUIScript : MonoBehaviour
 				DrawSliders(factor);
 				DrawPauseEffect(false);
 			} else {
-				// A paused state is switched straight back each GUI pass, so no pause menu is
-				// drawn here.
-				levelLogic.TogglePause();
+				DisplayPauseMenu(factor);
 			}
 		} else {
 			DisplayGameOverMenu (factor);
@@ -202,6 +200,7 @@ public class GUIScript : MonoBehaviour
         {
             FireScript fs = transform.GetComponentInChildren<FireScript>();
             print("Fire!");
+            fs.Fire();
         }
 
 		if (GUI.Button (new Rect (100, Screen.height - 100, 100, 50), "Super Move")) {

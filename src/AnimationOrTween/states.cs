@@ -1,15 +1,3 @@
-public enum ScoreType
-{
-	CurrentScore,
-	HighScore,
-	HighStars,
-	CurrentStars,
-	CannonAngle,
-	LoadPercent,
-	CurrentLevel,
-	CannonPower,
-	TotalPoints
-}
 	 
 	 /// <summary>
 	 /// CRLT passes these names to iTween via ToString, so renaming a member breaks the ease it
@@ -64,13 +52,6 @@ public enum ScoreType
 	 Trail,
 	 Dead
 	}
-	 internal enum GameMenuItems
-	 {
-	 RESUME,
-	 RESTART,
-	 EXIT,
-	 PLAY_AGAIN
-	}
 	 public enum ButtonAction
 	 {
 	 RestartLevel,
@@ -86,16 +67,6 @@ public enum ScoreType
 	 Credits,
 	 DeactivateObjects
 	}
-	 public enum TutorialAction
-	 {
-	 ChangeTutorial
-	}
-	 public enum StarType
-	 {
-	 HighStars,
-	 CurrentStars,
-	 LSStars
-	}
 
 	 /// <summary>
 	 /// Passed to iTween by name like EaseType, so names must stay as they are.
@@ -107,7 +78,7 @@ public enum ScoreType
 	 }
 	 public enum LSAction
 	 {
-	 Pause,
+	 Menu,
 	 LevelSelect
 	 }
 public delegate void PauseMenuDelegate();

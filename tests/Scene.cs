@@ -1,0 +1,65 @@
+// The tests' one scene helper: a fresh engine and an empty save folder for each test, the level
+// scene of example/LevelScene.cs, and the host's input.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Scene
+{
+	public static void Fresh()
+	{
+		Host.Reset();
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "fish-tests", Guid.NewGuid().ToString("N"));
+		Application.platform = RuntimePlatform.LinuxPlayer;
+		Screen.width = 1024;
+		Screen.height = 768;
+	}
+
+	// Registers the level scene first, then the others by name, and starts the first one given.
+	public static void Start(string first = LevelScene.Name, params object[] others)
+	{
+		Fresh();
+		Host.RegisterScene(LevelScene.Name, LevelScene.Build);
+		for (int i = 0; i + 1 < others.Length; i += 2) Host.RegisterScene((string)others[i], (Action)others[i + 1]);
+		Host.LoadScene(first);
+		Host.Frame();
+	}
+
+	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+	public static Manager Manager { get { return Get<Manager>("Manager"); } }
+	public static GameState State { get { return Manager.State; } }
+	public static LevelLogic Logic { get { return Get<LevelLogic>("Cannon-Controller"); } }
+
+	public static GameObject Make(string name, params Type[] components)
+	{
+		GameObject go = new GameObject(name);
+		foreach (Type t in components) go.AddComponent(t);
+		return go;
+	}
+
+	// A left click at a GUI point (y down from the top), held for one frame.
+	public static void Click(float x, float guiY)
+	{
+		Input.mousePosition = new Vector3(x, Screen.height - guiY, 0);
+		Input.SetMouseButton(0, true);
+		Host.Frame();
+		Input.SetMouseButton(0, false);
+		Host.Frame();
+	}
+
+	public static void ClickFire() { Click(50, Screen.height - 75); }
+
+	public static void RestAll()
+	{
+		foreach (Rigidbody body in UnityEngine.Object.FindObjectsOfType(typeof(Rigidbody))) body.Sleep();
+	}
+
+	public static void Until(Func<bool> condition, int frames = 400)
+	{
+		for (int i = 0; i < frames && !condition(); i++) Host.Frame();
+		Assert.True(condition());
+	}
+}
