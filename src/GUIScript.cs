@@ -242,6 +242,7 @@ public class GUIScript : MonoBehaviour
 		{
 			cameraScrolling.allowPanning = false;
 			_lastPower = cannonPower;
+			fireScript.SendMessage("OnSliderChange", cannonPower);
 		}
 	}
 

@@ -1,5 +1,5 @@
 // The tests' one scene helper: a fresh engine and an empty save folder for each test, the level
-// scene of example/LevelScene.cs, and the host's input.
+// scene of example/LevelScene.cs, other scenes built in code, and the host's input.
 using System;
 using System.IO;
 using UnityEngine;
@@ -18,13 +18,25 @@ public static class Scene
 		Screen.height = 768;
 	}
 
-	// Registers the level scene first, then the others by name, and starts the first one given.
-	public static void Start(string first = LevelScene.Name, params object[] others)
+	// The level scene first (index 0), then the other scenes given as name, builder pairs; setup
+	// runs after Awake, before the first frame.
+	public static void Start(Action setup = null, params object[] others)
 	{
 		Fresh();
 		Host.RegisterScene(LevelScene.Name, LevelScene.Build);
 		for (int i = 0; i + 1 < others.Length; i += 2) Host.RegisterScene((string)others[i], (Action)others[i + 1]);
-		Host.LoadScene(first);
+		Host.LoadScene(LevelScene.Name);
+		if (setup != null) setup();
+		Host.Frame();
+	}
+
+	// A scene of its own, with a Manager, built by build.
+	public static void Open(Action build, params object[] others)
+	{
+		Fresh();
+		Host.RegisterScene("Test", () => { Make("Manager", typeof(Manager), typeof(AudioManager), typeof(SaveData)); build(); });
+		for (int i = 0; i + 1 < others.Length; i += 2) Host.RegisterScene((string)others[i], (Action)others[i + 1]);
+		Host.LoadScene("Test");
 		Host.Frame();
 	}
 
@@ -32,6 +44,7 @@ public static class Scene
 	public static Manager Manager { get { return Get<Manager>("Manager"); } }
 	public static GameState State { get { return Manager.State; } }
 	public static LevelLogic Logic { get { return Get<LevelLogic>("Cannon-Controller"); } }
+	public static TBDragOrbitAF Orbit { get { return Camera.main.GetComponent<TBDragOrbitAF>(); } }
 
 	public static GameObject Make(string name, params Type[] components)
 	{
@@ -52,6 +65,11 @@ public static class Scene
 
 	public static void ClickFire() { Click(50, Screen.height - 75); }
 
+	public static void Hit(string name, string other)
+	{
+		GameObject.Find(name).SendMessage("OnCollisionEnter", new Collision(GameObject.Find(other)));
+	}
+
 	public static void RestAll()
 	{
 		foreach (Rigidbody body in UnityEngine.Object.FindObjectsOfType(typeof(Rigidbody))) body.Sleep();
@@ -61,5 +79,16 @@ public static class Scene
 	{
 		for (int i = 0; i < frames && !condition(); i++) Host.Frame();
 		Assert.True(condition());
+	}
+
+	// Fires the first fish at the cat and lets everything rest until the end panel pauses the game.
+	public static void Win()
+	{
+		ClickFire();
+		Hit("Fish0", "Cat");
+		Host.Frame();
+		RestAll();
+		Until(() => Logic.IsPaused());
+		Host.Frame();
 	}
 }
