@@ -214,7 +214,7 @@ public class LevelTests
 	[Fact]
 	public void PauseMenuShowsOnePanelAndConfirmResumes()
 	{
-		Scene.Start(null, "_LS1", (System.Action)(() => { }));
+		Scene.Start(null, "_LS1");
 		GameObject pause = GameObject.Find("PauseButton");
 		pause.SendMessage("OnClick");
 		pause.SendMessage("OnClick");
@@ -251,8 +251,7 @@ public class LevelTests
 	[Fact]
 	public void ConfirmAfterAWinLoadsTheNextLevelOrWhatFollowsTheWorld()
 	{
-		System.Action empty = () => { };
-		Scene.Start(null, "AF3D1_2", empty, "_LS2", empty, "_endScene", empty);
+		Scene.Start(null, "AF3D1_2", "_LS2", "_endScene");
 		Scene.Manager.Save.SaveGameInfo(new GameInformation { CurrentLevel = 1, CurrentLevelName = "AF3D1_", NumberOfLevels = 21, NextLevelSelect = "_LS2" });
 		Scene.Win();
 		GameObject.Find("ConfirmButton").SendMessage("OnClick");
@@ -261,7 +260,7 @@ public class LevelTests
 		Scene.Until(() => Application.loadedLevelName == "AF3D1_2", 10);
 
 		foreach (string next in new[] { "_LS2", "end" }) {
-			Scene.Start(null, "AF3D1_2", empty, "_LS2", empty, "_endScene", empty);
+			Scene.Start(null, "AF3D1_2", "_LS2", "_endScene");
 			Scene.Manager.Save.SaveGameInfo(new GameInformation { CurrentLevel = 21, NumberOfLevels = 21, NextLevelSelect = next });
 			Scene.Logic.levelID = 21;
 			Scene.Win();

@@ -18,24 +18,30 @@ public static class Scene
 		Screen.height = 768;
 	}
 
-	// The level scene first (index 0), then the other scenes given as name, builder pairs; setup
-	// runs after Awake, before the first frame.
-	public static void Start(Action setup = null, params object[] others)
+	// Empty scenes that a job may load.
+	static void Others(string[] names)
+	{
+		foreach (string name in names) Host.RegisterScene(name, () => { });
+	}
+
+	// The level scene first (index 0), then empty scenes by name; setup runs after Awake, before
+	// the first frame.
+	public static void Start(Action setup = null, params string[] others)
 	{
 		Fresh();
 		Host.RegisterScene(LevelScene.Name, LevelScene.Build);
-		for (int i = 0; i + 1 < others.Length; i += 2) Host.RegisterScene((string)others[i], (Action)others[i + 1]);
+		Others(others);
 		Host.LoadScene(LevelScene.Name);
 		if (setup != null) setup();
 		Host.Frame();
 	}
 
 	// A scene of its own, with a Manager, built by build.
-	public static void Open(Action build, params object[] others)
+	public static void Open(Action build, params string[] others)
 	{
 		Fresh();
 		Host.RegisterScene("Test", () => { Make("Manager", typeof(Manager), typeof(AudioManager), typeof(SaveData)); build(); });
-		for (int i = 0; i + 1 < others.Length; i += 2) Host.RegisterScene((string)others[i], (Action)others[i + 1]);
+		Others(others);
 		Host.LoadScene("Test");
 		Host.Frame();
 	}
@@ -53,7 +59,7 @@ public static class Scene
 		return go;
 	}
 
-	// A left click at a GUI point (y down from the top), held for one frame.
+	// A left click at a GUI point (y down from the top), held for one frame, then a frame released.
 	public static void Click(float x, float guiY)
 	{
 		Input.mousePosition = new Vector3(x, Screen.height - guiY, 0);
