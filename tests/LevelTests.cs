@@ -98,8 +98,13 @@ public class LevelTests
 		Host.Frames(80);
 		Assert.False(GameObject.Find("PointsObject"));
 
+		GameObject house = Scene.Make("House");
+		GameObject.Find("Cat").transform.parent = house.transform;
+		GameObject debris = Scene.Make("Debris");
+		Scene.Get<DestructibleComponent>("Cat").destroyTheseToo = new[] { debris };
 		Scene.Hit("Fish0", "Cat");
 		Host.Frame();
+		Assert.False(house || debris);
 		Assert.Equal(1, Scene.Logic._catsKilled);
 		Assert.Equal(5500, Scene.State.PlayerLevelScoreFinal);
 

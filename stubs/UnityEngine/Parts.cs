@@ -16,13 +16,12 @@ namespace UnityEngine
 		{
 			get {
 				foreach (Camera c in Object.FindObjectsOfType(typeof(Camera))) {
-					if (c.enabled && c.CompareTag("MainCamera")) return c;
+					if (c.enabled && c.gameObject.CompareTag("MainCamera")) return c;
 				}
 				return null;
 			}
 		}
 
-		bool CompareTag(string tag) { return gameObject.CompareTag(tag); }
 		float HalfHeight(float depth) { return depth * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); }
 		float Aspect { get { return Screen.width / (float)Screen.height; } }
 
