@@ -1,6 +1,6 @@
 // Stand-ins for effects that draw, which a renderer would show: Detonator (explosions),
 // WeaponTrail and AnimationController (fish trails), BlurEffect (an image effect). Nothing is
-// drawn; each keeps only what it was told, for the host to read. See README.md.
+// drawn; Detonator and WeaponTrail keep what they were told, for the host to read. See README.md.
 using UnityEngine;
 
 public class Detonator : MonoBehaviour
@@ -17,8 +17,7 @@ public class WeaponTrail : MonoBehaviour
 
 public class AnimationController : MonoBehaviour
 {
-	public WeaponTrail trail;
-	public void AddTrail(WeaponTrail trail) { this.trail = trail; }
+	public void AddTrail(WeaponTrail trail) { }
 }
 
 public class BlurEffect : MonoBehaviour { }
