@@ -77,7 +77,9 @@ public static class LevelScene
 		Clips(Make("CanonBase1"), "gear_up", "gear_down");
 		GameObject cannon = Make("Cannon", null, 0, 1);
 		GameObject barrel = Make("Cannon-Barrel", cannon.transform, 0, 1);
-		Make("Muzzle", barrel.transform, 2, 2.5f);
+		// The barrel faces +x and Muzzle sits on its forward (z) axis, so its pitch is the launch angle.
+		barrel.transform.eulerAngles = new Vector3(0, 90, 0);
+		Make("Muzzle", barrel.transform).transform.localPosition = new Vector3(0, 0, 2.5f);
 		state.Cannon = barrel;
 
 		GameObject controller = Make("Cannon-Controller");

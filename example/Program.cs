@@ -33,7 +33,9 @@ public static class Program
 		Input.SetMouseButton(0, false);
 		Host.Frame();
 		GameObject fish = GameObject.Find("Fish0");
-		Say("fired " + fish.name + " from " + fish.transform.position + " with velocity " + fish.rigidbody.velocity);
+		Vector3 velocity = fish.rigidbody.velocity;
+		Say("fired " + fish.name + " from " + fish.transform.position + " with velocity " + velocity
+			+ " at " + (Mathf.Atan2(velocity.y, velocity.x) * Mathf.Rad2Deg).ToString("F2", CultureInfo.InvariantCulture) + " degrees");
 
 		fish.SendMessage("OnCollisionEnter", new Collision(GameObject.Find("Cat")));
 		Host.Frame();

@@ -60,7 +60,7 @@ public class CannonRotate : MonoBehaviour {
 			} else if (amountToRotateY > 0) {
 				cannonBase.animation.Play("gear_up");
 			}
-            rotationValue += amountToRotateY;
+            rotationValue = (360 - transform.localEulerAngles.x) % 360 + amountToRotateY;
  	        // rotationValue always stays within minimumY..maximumY degrees.
  	        rotationValue = Mathf.Clamp(rotationValue, minimumY, maximumY);
  	        applyRotation(rotationValue);

@@ -25,7 +25,7 @@ public class AimTests
 		Animation gears = GameObject.Find("CanonBase1").animation;
 		Input.SetAxis("Vertical", 1);
 		Host.Frame();
-		Assert.Equal(350f, barrel.eulerAngles.x, 3);
+		Assert.Equal(329.6f, barrel.eulerAngles.x, 3);
 		Assert.True(gears.IsPlaying("gear_up"));
 		Host.Frames(200);
 		Assert.Equal(310f, barrel.eulerAngles.x, 3);
@@ -37,19 +37,29 @@ public class AimTests
 		Assert.False(gears.isPlaying);
 	}
 
+	static float LaunchAngle(string fish)
+	{
+		Vector3 v = GameObject.Find(fish).rigidbody.velocity;
+		return Mathf.Atan2(v.y, v.x) * Mathf.Rad2Deg;
+	}
+
 	[Fact]
-	public void PowerSlidersSetTheNextShotsForce()
+	public void SlidersSetTheNextShotsAngleAndForce()
 	{
 		Scene.Start();
+		Scene.Get<UISlider>("AngleSlider").sliderValue = 0.1f;
 		Scene.Get<UISlider>("PowerSlider").sliderValue = 0.3f;
 		Host.Frame();
 		Assert.Equal("30", Scene.Get<UILabel>("PowerText").text);
 		Scene.ClickFire();
 		Assert.Equal(10.5f, GameObject.Find("Fish0").rigidbody.velocity.magnitude, 3);
+		Assert.Equal(14f, LaunchAngle("Fish0"), 2);
 
 		Host.Frames(110);
+		Scene.Get<UISlider>("AngleSlider").sliderValue = 0.9f;
 		Scene.Click(150, Screen.height - 225);
 		Scene.ClickFire();
 		Assert.Equal(13.5f, GameObject.Find("Fish1").rigidbody.velocity.magnitude, 3);
+		Assert.Equal(46f, LaunchAngle("Fish1"), 2);
 	}
 }

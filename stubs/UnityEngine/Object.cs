@@ -1,5 +1,7 @@
 // Stand-in for Unity's engine (UnityEngine), not Unity itself: the object model (Object,
 // GameObject, Component, Behaviour, MonoBehaviour, Transform). Plain C#, see README.md.
+// Left out of Transform: scale does not reach children, and rotations do not compose, so an
+// object's eulerAngles and localEulerAngles are the same angles.
 using System;
 using System.Collections.Generic;
 
@@ -178,7 +180,8 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
 	}
 
-	// Parents carry translation only: a child's position is its parent's plus its local position.
+	// A child's position is its local position turned by its parent's rotation, plus the parent's
+	// position.
 	public sealed class Transform : Component
 	{
 		internal Transform parentTransform;
@@ -189,8 +192,8 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get { return parent ? parent.position + localPosition : localPosition; }
-			set { localPosition = parent ? value - parent.position : value; }
+			get { return parent ? parent.position + parent.Turn(localPosition) : localPosition; }
+			set { localPosition = parent ? parent.TurnBack(value - parent.position) : value; }
 		}
 		public Vector3 eulerAngles { get { return euler; } set { euler = new Vector3(Wrap(value.x), Wrap(value.y), Wrap(value.z)); } }
 		public Vector3 localEulerAngles { get { return eulerAngles; } set { eulerAngles = value; } }
@@ -198,6 +201,15 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 
 		static float Wrap(float a) { a %= 360f; return a < 0 ? a + 360f : a; }
+
+		// Turns v as Unity does for these euler angles: about z, then x, then y; TurnBack undoes it.
+		Vector3 Turn(Vector3 v) { return AboutY(AboutX(AboutZ(v, euler.z), euler.x), euler.y); }
+		Vector3 TurnBack(Vector3 v) { return AboutZ(AboutX(AboutY(v, -euler.y), -euler.x), -euler.z); }
+		static Vector3 AboutX(Vector3 v, float a) { float c = Cos(a), s = Sin(a); return new Vector3(v.x, v.y * c - v.z * s, v.y * s + v.z * c); }
+		static Vector3 AboutY(Vector3 v, float a) { float c = Cos(a), s = Sin(a); return new Vector3(v.x * c + v.z * s, v.y, v.z * c - v.x * s); }
+		static Vector3 AboutZ(Vector3 v, float a) { float c = Cos(a), s = Sin(a); return new Vector3(v.x * c - v.y * s, v.x * s + v.y * c, v.z); }
+		static float Cos(float degrees) { return (float)Math.Cos(degrees * Math.PI / 180); }
+		static float Sin(float degrees) { return (float)Math.Sin(degrees * Math.PI / 180); }
 
 		public Transform parent
 		{
