@@ -23,11 +23,11 @@ public class GUICredits : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Stops once two characters remain, so the last character of credits is never shown.
-		if (Time.realtimeSinceStartup - _lastUpdate > updateSpeed && _cnt + 2 <= credits.Length) {
+		// Stops once every character of credits is shown.
+		if (Time.realtimeSinceStartup - _lastUpdate > updateSpeed && _cnt < credits.Length) {
 			// Matches both a two-character newline and a one-character newline; each match moves
 			// the label up by lineBreakSize.
-			if (credits.Substring(_cnt, 2) == System.Environment.NewLine | credits.Substring(_cnt,1) == System.Environment.NewLine) {
+			if (credits.Substring(_cnt, Mathf.Min(2, credits.Length - _cnt)) == System.Environment.NewLine | credits.Substring(_cnt,1) == System.Environment.NewLine) {
 				if (newLineSound) {
 					manager.Audio.Play(transform.position, newLineSound);					
 				}
@@ -37,7 +37,7 @@ public class GUICredits : MonoBehaviour {
 			if (typingClick) {
 				manager.Audio.Play(transform.position, typingClick);	
 			}
-			gameObject.GetComponent<UILabel>().text = credits.Substring(0, _cnt);
+			gameObject.GetComponent<UILabel>().text = credits.Substring(0, _cnt + 1);
 			_cnt++ ;
 		}
 	}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Caches the manager and its slider but updates nothing each frame.
+/// Shows the state's LoadPercent on its own slider each frame.
 /// </summary>
 public class GUInLoading : MonoBehaviour {
 
@@ -16,7 +16,6 @@ public class GUInLoading : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	
-		
+		_slider.sliderValue = manager.State.LoadPercent;
 	}
 }

@@ -326,6 +326,7 @@ public class LevelLogic : MonoBehaviour {
 		Debug.Log(">>>>>>>>>>>>SUPER<<<<<<<<<<<<");
 		if(_superFishCount<=_currentFish){
 			print("superFishCount:"+_superFishCount+" currentFish:"+_currentFish);
+			_superFish = null;
 			try{
                 _superFish = GameObject.Find("Fish" + (_superFishCount-1)).transform;
 			}catch{}

@@ -30,12 +30,12 @@ public class ManualCameraScript : MonoBehaviour {
 		// Keeps the gap between this object and the mouse's world point at press time, so dragging
 		// moves the object by the grab point instead of jumping its centre to the cursor.
 		offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(
-			new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
+			new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z));
 		cameraScrolling.SetTarget(transform);
 	}
 	 
 	void OnMouseDrag() {
-		Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
+		Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
 		Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
 		transform.position = curPosition;
 	}

@@ -40,9 +40,15 @@ public class CameraTests
 		Assert.Equal(pan.transform, Scene.Orbit.target);
 		Input.SetMouseButton(1, false);
 		Scene.Orbit.SetTarget(near.transform);
+		// Grabbed at its own screen point, the object follows the mouse across the screen.
+		Input.mousePosition = Camera.main.WorldToScreenPoint(pan.transform.position);
 		pan.SendMessage("OnMouseDown");
+		Input.mousePosition += new Vector3(300, 200, 0);
 		pan.SendMessage("OnMouseDrag");
 		Assert.Equal(pan.transform, Scene.Orbit.target);
+		Vector3 dragged = Camera.main.WorldToScreenPoint(pan.transform.position);
+		Assert.Equal(Input.mousePosition.x, dragged.x, 2);
+		Assert.Equal(Input.mousePosition.y, dragged.y, 2);
 	}
 
 	[Fact]

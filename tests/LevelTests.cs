@@ -135,10 +135,12 @@ public class LevelTests
 			GameObject nemo = (GameObject)Object.Instantiate(fish[0]);
 			nemo.GetComponent<FishComponent>().fancyFish = false;
 			nemo.GetComponent<FishComponent>().Nemo = true;
-			Scene.Logic.fish = new[] { fish[0], fish[1], Host.Prefab(flying), Host.Prefab(bomber), Host.Prefab(nemo) };
+			GameObject lost = (GameObject)Object.Instantiate(fish[0]);
+			lost.GetComponent<FishComponent>().fancyFish = false;
+			Scene.Logic.fish = new[] { fish[0], fish[1], Host.Prefab(flying), Host.Prefab(lost), Host.Prefab(bomber), Host.Prefab(nemo) };
 		});
 		FireScript fire = Scene.Get<FireScript>("Cannon-Controller");
-		for (int i = 0; i < 5; i++) {
+		for (int i = 0; i < 6; i++) {
 			Assert.True(fire.Fire());
 			Host.Frames(101);
 		}
@@ -153,15 +155,20 @@ public class LevelTests
 		Assert.Equal(-25f, GameObject.Find("Missile(Clone)").rigidbody.velocity.y);
 		Assert.Equal(GameObject.Find("Missile(Clone)").transform, Scene.Orbit.target);
 
+		// Fish3 falls out before its move, so the next press moves on to the bomb, Fish4.
+		Scene.Make("Pit", typeof(DeathTrigger)).SendMessage("OnTriggerEnter", GameObject.Find("Fish3").collider);
+		Host.Frame();
+		Assert.False(GameObject.Find("Fish3"));
+
 		Application.platform = RuntimePlatform.WindowsEditor;
 		Input.ReleaseKey(KeyCode.LeftAlt);
 		Host.Frame();
 		Assert.Equal(1, Scene.Get<Detonator>("FishBomb(Clone)").explosions);
-		Assert.False(GameObject.Find("Fish3"));
+		Assert.False(GameObject.Find("Fish4"));
 
 		Scene.Logic.FishSuperMove();
-		Assert.Equal(new Vector3(0, -25, 0), GameObject.Find("Fish4").rigidbody.velocity);
-		Assert.Equal(20f, GameObject.Find("Fish4").rigidbody.mass);
+		Assert.Equal(new Vector3(0, -25, 0), GameObject.Find("Fish5").rigidbody.velocity);
+		Assert.Equal(20f, GameObject.Find("Fish5").rigidbody.mass);
 		Scene.Logic.FishSuperMove();
 		Assert.Equal(before * 4, gutter.velocity);
 	}

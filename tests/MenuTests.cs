@@ -214,7 +214,8 @@ public class MenuTests
 		picture.transform.position = new Vector3(0.5f, 0.5f, 0);
 		picture.guiTexture.texture = new Texture2D(1034, 768);
 		picture.GetComponent<StoryScrollComponent>().loadLevel = "AF3D1_1";
-		GameObject label = Scene.Make("Percent", typeof(UILabel), typeof(GUInLabelText), typeof(UISlider), typeof(GUInLoading));
+		Scene.Make("LoadingBar", typeof(UISlider), typeof(GUInLoading));
+		GameObject label = Scene.Make("Percent", typeof(UILabel), typeof(GUInLabelText), typeof(UISlider));
 		label.GetComponent<GUInLabelText>().scoreType = ScoreType.LoadPercent;
 		label.GetComponent<GUInLabelText>().loadingBar = label;
 	}
@@ -232,6 +233,7 @@ public class MenuTests
 		Assert.Equal(0.25f, Scene.State.LoadPercent);
 		Assert.Equal("25.00%", Scene.Get<UILabel>("Percent").text);
 		Assert.Equal(0.25f, Scene.Get<UISlider>("Percent").sliderValue);
+		Assert.Equal(0.25f, Scene.Get<UISlider>("LoadingBar").sliderValue);
 		Scene.Until(() => Application.loadedLevelName == "AF3D1_1", 5);
 
 		Scene.Open(BuildStory, "AF3D1_1");
@@ -252,15 +254,18 @@ public class MenuTests
 		});
 		UILabel label = Scene.Get<UILabel>("Credits");
 		Host.Frames(3, 0.1f);
-		Assert.Equal("", label.text);
-		Host.Frame(0.3f);
 		Assert.Equal("a", label.text);
-		Assert.Equal(0f, label.transform.position.y);
 		Assert.True(GameObject.Find("AudioObject"));
 		Host.Frame(0.2f);
 		Assert.Equal("a", label.text);
 		Host.Frame(0.1f);
 		Assert.Equal("ab", label.text);
+		Assert.Equal(0f, label.transform.position.y);
+		Host.Frame(0.3f);
+		Assert.Equal("ab\n", label.text);
+		Assert.Equal(1f, label.transform.position.y);
+		Host.Frames(6, 0.3f);
+		Assert.Equal("ab\ncd", label.text);
 		Assert.Equal(1f, label.transform.position.y);
 	}
 }
