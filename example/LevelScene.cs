@@ -98,6 +98,7 @@ public static class LevelScene
 		gui.sidebar = new Texture2D(200, 768);
 		gui.rechargebarBottom = gui.rechargebarScale = gui.notYetRechargedTexture = Blank();
 		gui.resumeTexture = gui.resumeOverTexture = gui.restartTexture = gui.restartOverTexture = Blank();
+		gui.playAgainTexture = gui.playAgainOverTexture = Blank();
 		controller.AddComponent<KeyControl>();
 		Make("Detonator", controller.transform).AddComponent<Detonator>();
 

@@ -329,17 +329,22 @@ public class GUIScript : MonoBehaviour
 	
 	private void DisplayGameOverMenu (float factor)
 	{
+		DisplayMenuItems(gameOverItems, Screen.height * 0.5f, factor);
 	}
 	
 	private void ExecuteAction(int action) 
 	{
 		switch ((GameMenuItems)action) {
 		case GameMenuItems.RESUME:
+			// Resumes as the pause panel's Confirm does: the panel and score panel go too.
+			manager.State.Paused = false;
 			levelLogic.TogglePause();
+			levelLogic.hideScorePanel();
+			Destroy(levelLogic.guiBox);
 			break;
 		case GameMenuItems.RESTART:
         {
-            Application.LoadLevel("AF3D1_2");
+            Application.LoadLevel(Application.loadedLevel);
             break;
         }
         case GameMenuItems.PLAY_AGAIN:

@@ -306,4 +306,31 @@ public class LevelTests
 		Assert.False(fish);
 		Assert.True(GameObject.Find("Fish0"));
 	}
+
+	[Fact]
+	public void LevelMenusResumeRestartAndPlayAgain()
+	{
+		Scene.Start(null, "AF3D1_2");
+		GameObject pause = GameObject.Find("PauseButton");
+		pause.SendMessage("OnClick");
+		Scene.Until(() => Scene.Logic.IsPaused());
+		Scene.Click(512, 360);
+		Assert.False(Scene.Logic.IsPaused() || Scene.State.Paused);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(GameObject.Find("LSIcon(Clone)") || GameObject.Find("ScorePanel"));
+		pause.SendMessage("OnClick");
+		Scene.Until(() => Scene.Logic.IsPaused());
+
+		LevelLogic paused = Scene.Logic;
+		Scene.Click(512, 450);
+		Assert.False(paused);
+		Assert.Equal(LevelScene.Name, Application.loadedLevelName);
+		Assert.False(Scene.Logic.IsPaused() || Scene.State.Paused);
+
+		Scene.Win();
+		LevelLogic won = Scene.Logic;
+		Scene.Click(512, 384);
+		Assert.False(won);
+		Assert.Equal(0, Application.loadedLevel);
+	}
 }
