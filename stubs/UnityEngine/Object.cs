@@ -205,11 +205,9 @@ namespace UnityEngine
 		// Turns v as Unity does for these euler angles: about z, then x, then y; TurnBack undoes it.
 		Vector3 Turn(Vector3 v) { return AboutY(AboutX(AboutZ(v, euler.z), euler.x), euler.y); }
 		Vector3 TurnBack(Vector3 v) { return AboutZ(AboutX(AboutY(v, -euler.y), -euler.x), -euler.z); }
-		static Vector3 AboutX(Vector3 v, float a) { float c = Cos(a), s = Sin(a); return new Vector3(v.x, v.y * c - v.z * s, v.y * s + v.z * c); }
-		static Vector3 AboutY(Vector3 v, float a) { float c = Cos(a), s = Sin(a); return new Vector3(v.x * c + v.z * s, v.y, v.z * c - v.x * s); }
-		static Vector3 AboutZ(Vector3 v, float a) { float c = Cos(a), s = Sin(a); return new Vector3(v.x * c - v.y * s, v.x * s + v.y * c, v.z); }
-		static float Cos(float degrees) { return (float)Math.Cos(degrees * Math.PI / 180); }
-		static float Sin(float degrees) { return (float)Math.Sin(degrees * Math.PI / 180); }
+		static Vector3 AboutX(Vector3 v, float a) { float c = Mathf.Cos(a * Mathf.Deg2Rad), s = Mathf.Sin(a * Mathf.Deg2Rad); return new Vector3(v.x, v.y * c - v.z * s, v.y * s + v.z * c); }
+		static Vector3 AboutY(Vector3 v, float a) { float c = Mathf.Cos(a * Mathf.Deg2Rad), s = Mathf.Sin(a * Mathf.Deg2Rad); return new Vector3(v.x * c + v.z * s, v.y, v.z * c - v.x * s); }
+		static Vector3 AboutZ(Vector3 v, float a) { float c = Mathf.Cos(a * Mathf.Deg2Rad), s = Mathf.Sin(a * Mathf.Deg2Rad); return new Vector3(v.x * c - v.y * s, v.x * s + v.y * c, v.z); }
 
 		public Transform parent
 		{
