@@ -57,6 +57,7 @@ public class CollisionScript : MonoBehaviour {
 			if (!_impactAnimationFired && playImpactAnimation && collision.gameObject.name != "Muzzle" && 
 					transform.animation && transform.animation.GetClip("impactAnimation")) {
 				transform.animation.Play("impactAnimation");
+				_impactAnimationFired = true;
 			}
 		}
 	}

@@ -70,7 +70,7 @@ public class DestructibleComponent : MonoBehaviour {
 			
 			//Change texture
 			
-			if (damageTexture.Length >= _currentDamageLevel - 1 & _currentDamageLevel > 0){
+			if (damageTexture.Length >= _currentDamageLevel & _currentDamageLevel > 0){
 				try {    
 		        	// Texture index is the current level minus one, so the first change uses the
 		        	// last array entry and later hits step towards index 0.

@@ -61,8 +61,9 @@ public class FishComponent : MonoBehaviour {
 			_fired = true;
 		} // if
 		
-		// AddTrail sets the state to Trail, so this check starts the trail only once per launch.
-		if (_fired & Time.time >= _timeFired + trailDelay & fishState != FishState.Trail){
+		// AddTrail sets the state to Trail, so this check starts the trail only once per launch and
+		// never overwrites Dead.
+		if (_fired & Time.time >= _timeFired + trailDelay & fishState == FishState.Fired){
 			AddTrail();
 		} // if
 		

@@ -150,8 +150,8 @@ public class LevelLogic : MonoBehaviour {
 
         #endregion
 
-		// Fish are placed along +x, xPositionOffset apart. Null slots are skipped, but names use
-		// the array index. Update and FishSuperMove look fish up as "Fish"+i counting from 0.
+		// Fish are placed along +x, xPositionOffset apart. Null slots are skipped, and names count
+		// the placed fish, as Update and FishSuperMove look fish up as "Fish"+i counting from 0.
 		Vector3 loc = fishSpawnLocation.position;
 		for (int i =0; i<fish.Length; i++){
 			if (fish[i]){
@@ -159,8 +159,8 @@ public class LevelLogic : MonoBehaviour {
 				GameObject temp =   Instantiate(fish[i],loc,Quaternion.Euler(fish[i].transform.rotation.eulerAngles)) as GameObject;
 				GameObject temp2 =  Instantiate(fishTrail,loc,Quaternion.Euler(fish[i].transform.rotation.eulerAngles)) as GameObject;
 				temp2.transform.parent = temp.transform;
-				temp2.name = "FishTrail"+i;
-				temp.name = "Fish"+i;
+				temp2.name = "FishTrail"+numberOfFish;
+				temp.name = "Fish"+numberOfFish;
 				try{
 					// The catch absorbs the error thrown when a prefab has no "FishCamera" child.
 					temp.transform.FindChild("FishCamera").camera.enabled = false;
@@ -399,7 +399,7 @@ public class LevelLogic : MonoBehaviour {
 	}
 	
 	public void ResumeGame(){
-		paused = false;	
+		paused = true;	
 		TogglePause();
 	}
 	public void PauseGame(){

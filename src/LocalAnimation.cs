@@ -6,7 +6,7 @@ public class LocalAnimation : MonoBehaviour {
     bool wasPlaying; // was the animation playing previously?
     private void Awake() {
         //Firstly, store the original position.
-        localPos = transform.position;
+        localPos = transform.localPosition;
         //Just say animation was not playing before the game started
         wasPlaying = false;
     }

@@ -54,7 +54,7 @@ public class StoryScrollComponent : MonoBehaviour {
 		}
 
 		//for loading bar
-		if(ao!=null){
+		if(ao!=null && manager){
 			manager.State.LoadPercent=ao.progress;
 			print("progress%:"+ao.progress.ToString());
 		}

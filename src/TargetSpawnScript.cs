@@ -30,9 +30,8 @@ public class TargetSpawnScript : MonoBehaviour {
 		
 		remainingText=GetComponentInChildren<TextMesh>();
 		
-		// The minimum is added to a value already at least the minimum, so the defaults give 20 to
-		// 35 seconds.
-		lifeTime=minimumTargetLifeTime+Random.Range(minimumTargetLifeTime,maximumTargetLifeTime);
+		// The defaults give 10 to 25 seconds.
+		lifeTime=Random.Range(minimumTargetLifeTime,maximumTargetLifeTime);
 
 		if(spawnSound!=null){
 			audio.PlayOneShot(spawnSound);

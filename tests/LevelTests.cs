@@ -65,6 +65,11 @@ public class LevelTests
 		Host.Frame();
 		Assert.False(GameObject.Find("FishTrail1"));
 		Assert.True(GameObject.Find("FishTrail0"));
+
+		// A fired fish marked Dead after its trail started is destroyed.
+		Scene.Get<FishComponent>("Fish2").fishState = FishState.Dead;
+		Host.Frames(3);
+		Assert.False(GameObject.Find("Fish2"));
 	}
 
 	[Fact]
@@ -329,7 +334,13 @@ public class LevelTests
 
 		Scene.Win();
 		LevelLogic won = Scene.Logic;
-		Scene.Click(512, 384);
+		// PLAY_AGAIN resumes time before the next scene starts.
+		Input.mousePosition = new Vector3(512, Screen.height - 384, 0);
+		Input.SetMouseButton(0, true);
+		Host.Frame();
+		Assert.Equal(1f, Time.timeScale);
+		Input.SetMouseButton(0, false);
+		Host.Frame();
 		Assert.False(won);
 		Assert.Equal(0, Application.loadedLevel);
 	}

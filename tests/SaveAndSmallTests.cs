@@ -61,7 +61,7 @@ public class SaveAndSmallTests
 			Scene.Make("Face", typeof(MeshRenderer)).transform.parent = target.transform;
 			Scene.Make("Text", typeof(TextMesh)).transform.parent = target.transform;
 			TargetSpawnScript spawn = target.AddComponent<TargetSpawnScript>();
-			spawn.minimumTargetLifeTime = spawn.maximumTargetLifeTime = 2;
+			spawn.minimumTargetLifeTime = spawn.maximumTargetLifeTime = 4;
 		});
 		TargetSpawnScript script = target.GetComponent<TargetSpawnScript>();
 		GameObject changed = null;
