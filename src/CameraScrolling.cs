@@ -85,8 +85,8 @@ public class CameraScrolling : MonoBehaviour {
 	
 		var oldPosition = transform.position;
 		transform.position = position;
-		var tempPos = camera.WorldToViewportPoint(target.position);	
-		var rightTop = camera.ViewportToWorldPoint(new Vector3(1, 1, tempPos.z));
+		var targetViewportPoint = camera.WorldToViewportPoint(target.position);	
+		var rightTop = camera.ViewportToWorldPoint(new Vector3(1, 1, targetViewportPoint.z));
 		// The right and top correction is never positive: it only pulls the camera back when the
 		// view's far edge passes the level bounds.
 		correction.x = Mathf.Min(levelBounds.xMax - rightTop.x, 0);
@@ -97,7 +97,7 @@ public class CameraScrolling : MonoBehaviour {
 		// shifted view.
 		transform.position = position;
 		
-		var leftBottom = camera.ViewportToWorldPoint(new Vector3(0, 0, tempPos.z));
+		var leftBottom = camera.ViewportToWorldPoint(new Vector3(0, 0, targetViewportPoint.z));
 		// The left and bottom correction is never negative and is applied last, so if the view is
 		// wider than the bounds, the left and bottom edges stay inside.
 		correction.x = Mathf.Max(levelBounds.xMin - leftBottom.x, 0);

@@ -7,13 +7,13 @@ public class CameraSmoothFollow : MonoBehaviour {
 	public Transform target;
 	public float smoothTime = 0.3f;
 	
-	private Transform thisTransorm;
+	private Transform thisTransform;
 	private Vector2 velocity;
 	
 	//initialization
 	void Start()
 	{
-		thisTransorm = transform;
+		thisTransform = transform;
 	}
 	
 	//executed each frame
@@ -21,7 +21,7 @@ public class CameraSmoothFollow : MonoBehaviour {
 	{
 		if(target) {
 			// Copies only x and y each frame, keeping the camera's own depth.
-			thisTransorm.position = new Vector3(target.position.x, target.position.y, thisTransorm.position.z);
+			thisTransform.position = new Vector3(target.position.x, target.position.y, thisTransform.position.z);
 		}			
 	}
 }

@@ -49,7 +49,7 @@ public class GUIButtonAction : MonoBehaviour {
 	
     // Update is called once per frame
 	void Update () {
-		// ao is set only by LoadLevela, so progress is reported only while an async load started
+		// ao is set only by LoadLevelAsync, so progress is reported only while an async load started
 		// here is running.
 		if (ao != null) {
 			manager.State.LoadPercent = ao.progress;
@@ -63,7 +63,7 @@ public class GUIButtonAction : MonoBehaviour {
 			case ButtonAction.RestartLevel :
 				// Reloads the current scene by index, so a restart keeps the same scene even if it
 				// was reached by name.
-				LoadLevela(Application.loadedLevel);
+				LoadLevelAsync(Application.loadedLevel);
 				break;
 			case ButtonAction.LevelSelect :
 				TransitionManager.Instance.LoadScene("_LevelSelect", true);
@@ -219,7 +219,7 @@ public class GUIButtonAction : MonoBehaviour {
 				// GetWorldLevel counts from 1, so the next level is CurrentLevelName plus
 				// GetWorldLevel() + 1; after the last level, NextLevelSelect is loaded instead.
 				if (manager.Save.GetWorldLevel() < manager.Save.GetGameInfo().NumberOfLevels) {					
-					LoadLevela(manager.Save.GetGameInfo().CurrentLevelName + (manager.Save.GetWorldLevel() + 1 ).ToString());
+					LoadLevelAsync(manager.Save.GetGameInfo().CurrentLevelName + (manager.Save.GetWorldLevel() + 1 ).ToString());
 				} else {
 					// Load level select
 					if (manager.Save.GetGameInfo().NextLevelSelect == "end") {
@@ -258,18 +258,18 @@ public class GUIButtonAction : MonoBehaviour {
         // A GUILevelButton on the same object takes priority over loadLevelName.
         GUILevelButton guiLevelButton = this.gameObject.GetComponent<GUILevelButton>();
         if (guiLevelButton) {
-            LoadLevela(guiLevelButton.levelName);
+            LoadLevelAsync(guiLevelButton.levelName);
         } else {
-            LoadLevela(loadLevelName);
+            LoadLevelAsync(loadLevelName);
         }
 	}
 	
-	private void LoadLevela (string levelName) {
+	private void LoadLevelAsync (string levelName) {
 		print(">>>>>>>>>>>>>>>>>>>>>loading level");
 		ao = Application.LoadLevelAsync(levelName);	
 	}
 	
-	private void LoadLevela (int levelID) {
+	private void LoadLevelAsync (int levelID) {
 		print(">>>>>>>>>>>>>>>>>>>>>loading level");
 		ao = Application.LoadLevelAsync(levelID);		
 	}

@@ -282,12 +282,12 @@ public class GUIScript : MonoBehaviour
 			rects[i].x = (int)(Screen.width - rects[i].width) >> 1;
 			rects[i].y = posy;
 			posy += marginBetweenButtons + (int)rects[i].height;
-			Texture temp = textures[i];
+			Texture texture = textures[i];
 			if (rects[i].Contains(touchPosition)) {
-				temp = texturesOver[i];
+				texture = texturesOver[i];
 				overR = i;
 			}
-			GUI.DrawTexture(rects[i], temp);
+			GUI.DrawTexture(rects[i], texture);
 		}
 		if (overR >= 0) {
 			if (overIndex != overR) {

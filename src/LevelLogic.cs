@@ -156,14 +156,14 @@ public class LevelLogic : MonoBehaviour {
 		for (int i =0; i<fish.Length; i++){
 			if (fish[i]){
 				print("fish:"+i);
-				GameObject temp =   Instantiate(fish[i],loc,Quaternion.Euler(fish[i].transform.rotation.eulerAngles)) as GameObject;
-				GameObject temp2 =  Instantiate(fishTrail,loc,Quaternion.Euler(fish[i].transform.rotation.eulerAngles)) as GameObject;
-				temp2.transform.parent = temp.transform;
-				temp2.name = "FishTrail"+numberOfFish;
-				temp.name = "Fish"+numberOfFish;
+				GameObject newFish =   Instantiate(fish[i],loc,Quaternion.Euler(fish[i].transform.rotation.eulerAngles)) as GameObject;
+				GameObject newTrail =  Instantiate(fishTrail,loc,Quaternion.Euler(fish[i].transform.rotation.eulerAngles)) as GameObject;
+				newTrail.transform.parent = newFish.transform;
+				newTrail.name = "FishTrail"+numberOfFish;
+				newFish.name = "Fish"+numberOfFish;
 				try{
 					// The catch absorbs the error thrown when a prefab has no "FishCamera" child.
-					temp.transform.FindChild("FishCamera").camera.enabled = false;
+					newFish.transform.FindChild("FishCamera").camera.enabled = false;
 				}catch{}
 				loc.x = loc.x + xPositionOffset;
                 numberOfFish++;
@@ -350,34 +350,34 @@ public class LevelLogic : MonoBehaviour {
 		manager.State.totalPoints = 0;
 		manager.Audio.Play(this.transform.position, winSound);
 
-		LevelInformation tempLevel = new LevelInformation(levelID);
+		LevelInformation levelInfo = new LevelInformation(levelID);
 		// A first completion is written unflushed here. The flushed save at the end persists it.
 		if(manager.Save.LevelExists(levelID)){
 			print("Level Complete & Data was in save file");
-			tempLevel = manager.Save.GetLevel(levelID);
-			tempLevel.Completed = true;
+			levelInfo = manager.Save.GetLevel(levelID);
+			levelInfo.Completed = true;
 					
 		}else{
-			tempLevel = new LevelInformation(levelID);
-			tempLevel.Completed = true;	
-		   	manager.Save.SaveLevel(tempLevel);
+			levelInfo = new LevelInformation(levelID);
+			levelInfo.Completed = true;	
+		   	manager.Save.SaveLevel(levelInfo);
         }
 
 		// Stars are stored only on a new high score. Thresholds are strict: with threeStars 3000,
 		// a score of 3000 gives 2 and 3001 gives 3. Any win gives at least 1.
-		if(manager.State.PlayerLevelScoreFinal > tempLevel.HighScore){
+		if(manager.State.PlayerLevelScoreFinal > levelInfo.HighScore){
             
 			manager.State.HighScore = true;
-			tempLevel.HighScore = manager.State.PlayerLevelScoreFinal;
+			levelInfo.HighScore = manager.State.PlayerLevelScoreFinal;
 
-			if(tempLevel.HighScore > threeStars){
-				tempLevel.Stars = 3;
+			if(levelInfo.HighScore > threeStars){
+				levelInfo.Stars = 3;
 				manager.State.PlayerLevelStars = 3;
-			}else if(tempLevel.HighScore > twoStars){
-				tempLevel.Stars = 2;
+			}else if(levelInfo.HighScore > twoStars){
+				levelInfo.Stars = 2;
 				manager.State.PlayerLevelStars = 2;
 			}else{
-				tempLevel.Stars = 1;
+				levelInfo.Stars = 1;
 				manager.State.PlayerLevelStars = 1;
 			}
 
@@ -395,7 +395,7 @@ public class LevelLogic : MonoBehaviour {
 			}
 		}
 		
-		manager.Save.SaveLevel(tempLevel,true);
+		manager.Save.SaveLevel(levelInfo,true);
 	}
 	
 	public void ResumeGame(){

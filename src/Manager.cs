@@ -42,14 +42,14 @@ public class Manager: MonoBehaviour {
         // The created object places and shows itself; nothing here destroys it.
         GameObject pointsObject = new GameObject("PointsObject");
 		pointsObject.transform.position = position;
-		PointScript pa= pointsObject.AddComponent<PointScript>();
+		PointScript pointScript= pointsObject.AddComponent<PointScript>();
 		if(pointShadow)
-			pa.displayShadow = true;
+			pointScript.displayShadow = true;
 		else
-			pa.displayShadow = false;
-		pa.PointSkin = pointSkin;
-		pa.PointSkinShadow = pointShadowSkin;
-		pa.point = points;
+			pointScript.displayShadow = false;
+		pointScript.PointSkin = pointSkin;
+		pointScript.PointSkinShadow = pointShadowSkin;
+		pointScript.point = points;
 	}
 	
 	

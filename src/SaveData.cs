@@ -65,16 +65,16 @@ public class SaveData : MonoBehaviour {
 	/// the level unchanged.
 	/// </summary>
 	public int GetWorldLevel(){
-		GameInformation temp = GetGameInfo();
+		GameInformation gameInfo = GetGameInfo();
 		
-		if(temp.CurrentWorldSelect==1)
-			return temp.CurrentLevel;
-		if(temp.CurrentWorldSelect==2)
-			return temp.CurrentLevel-21;
-		if(temp.CurrentWorldSelect==3)
-			return temp.CurrentLevel-42;
+		if(gameInfo.CurrentWorldSelect==1)
+			return gameInfo.CurrentLevel;
+		if(gameInfo.CurrentWorldSelect==2)
+			return gameInfo.CurrentLevel-21;
+		if(gameInfo.CurrentWorldSelect==3)
+			return gameInfo.CurrentLevel-42;
 		
-		return temp.CurrentLevel;
+		return gameInfo.CurrentLevel;
 	}
 	
 	public bool SaveGameInfo(GameInformation gameInfo){

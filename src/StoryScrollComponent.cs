@@ -41,14 +41,14 @@ public class StoryScrollComponent : MonoBehaviour {
 		//exit by clicking the title
 		if(guiTexture.HitTest(Input.mousePosition) && !loadingLevel){
 			if(Input.GetMouseButtonDown(0)){
-				LoadLevela(loadLevel);
+				LoadLevelAsync(loadLevel);
 			}
 		}
 		//for iphone
 		foreach (Touch touch in Input.touches) {
 			
 			if(guiTexture.HitTest(touch.position) && !loadingLevel){
-				LoadLevela(loadLevel);
+				LoadLevelAsync(loadLevel);
 			}
 
 		}
@@ -72,7 +72,7 @@ public class StoryScrollComponent : MonoBehaviour {
 				
 				// Pushes any later step 100 seconds out once the end is reached.
 				updateSpeed=100f;
-				LoadLevela(loadLevel);
+				LoadLevelAsync(loadLevel);
 			}
 			_lastUpdate=Time.realtimeSinceStartup;
 		}
@@ -85,7 +85,7 @@ public class StoryScrollComponent : MonoBehaviour {
 		}
 	}
 	
-	void LoadLevela(string levelName){
+	void LoadLevelAsync(string levelName){
 		// Set before loading so later taps and the scroll end don't start the load again.
 		loadingLevel=true;
 		print(">>>>>>>>>>>>>>>>>>>>>loading level");
