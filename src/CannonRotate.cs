@@ -86,6 +86,5 @@ public class CannonRotate : MonoBehaviour {
 		// The angle is negated so larger values tilt the barrel upward. Adding 360 keeps x
 		// positive, e.g. 30 becomes 330.
 		transform.eulerAngles = new Vector3(-value + 360, transform.eulerAngles.y, 0);
-		return;
 	}
 }

@@ -32,7 +32,6 @@ public class CollisionScript : MonoBehaviour {
 	void OnCollisionEnter(Collision collision) {
 		if (!manager.State.disableCollisionDamage) {
 			_damageFired = false;
-			Detonator detonator = ((object)this.GetComponent("Detonator")) as Detonator;
 	
 			DestructibleComponent destroyComponent = collision.gameObject.GetComponent<DestructibleComponent>();
 			if (destroyComponent) {

@@ -254,7 +254,7 @@ public class GUIScript : MonoBehaviour
 		scoreStyle.fontSize = (int)(scoreDefaultFontSize * factor);
 		position.width -= factor * 20; // shrink just a little
 		position.height -= factor * 20;
-		GUI.Label(position, ((int)manager.State.Level).ToString(), scoreStyle);
+		GUI.Label(position, manager.State.Level.ToString(), scoreStyle);
 	}
 	
 	private void DisplayPauseMenu(float factor) {

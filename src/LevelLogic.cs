@@ -96,7 +96,7 @@ public class LevelLogic : MonoBehaviour {
         // The half-thickness offset puts the inner face exactly on xMin.
         boxCollider.center = new Vector3(bounds.xMin - (colliderThickness * 0.5f), bounds.y + (bounds.height * 0.5f) - (falloutBuffer * 0.5f), 0);
         boxCollider.isTrigger = true;
-        DeathTrigger trigger = leftBoundary.AddComponent<DeathTrigger>();
+        leftBoundary.AddComponent<DeathTrigger>();
         
         // right boundary
         GameObject rightBoundary = new GameObject("Right Boundary");
@@ -105,7 +105,7 @@ public class LevelLogic : MonoBehaviour {
         boxCollider.size = new Vector3(colliderThickness, bounds.height + colliderThickness * 2 + falloutBuffer, colliderThickness);
         boxCollider.center = new Vector3(bounds.xMax + (colliderThickness * 0.5f), bounds.y + (bounds.height * 0.5f) - (falloutBuffer * 0.5f), 0);
         boxCollider.isTrigger = true;
-        trigger = rightBoundary.AddComponent<DeathTrigger>();
+        rightBoundary.AddComponent<DeathTrigger>();
 
         // upper boundary
         GameObject upperBoundary = new GameObject("Top Boundary");
@@ -115,7 +115,7 @@ public class LevelLogic : MonoBehaviour {
         boxCollider.size = new Vector3(bounds.width + colliderThickness * 2, colliderThickness, colliderThickness);
         boxCollider.center = new Vector3(bounds.x + (bounds.width * 0.5f), bounds.yMax + (colliderThickness * 0.5f), 0);
         boxCollider.isTrigger = true;
-        trigger = upperBoundary.AddComponent<DeathTrigger>();
+        upperBoundary.AddComponent<DeathTrigger>();
 
         // lower boundary
         GameObject lowerBoundary = new GameObject("Bottom Boundary (Including Fallout Buffer)");
@@ -126,7 +126,7 @@ public class LevelLogic : MonoBehaviour {
         // -5.
         boxCollider.center = new Vector3(bounds.x + (bounds.width * 0.5f), bounds.yMin - (colliderThickness * 0.5f) - falloutBuffer, 0);
         boxCollider.isTrigger = true;
-        trigger = lowerBoundary.AddComponent<DeathTrigger>();
+        lowerBoundary.AddComponent<DeathTrigger>();
 
         // front boundary
         GameObject frontBoundary = new GameObject("Front Boundary");
@@ -137,7 +137,7 @@ public class LevelLogic : MonoBehaviour {
         // thickness around z 0.
         boxCollider.center = new Vector3(bounds.x + (bounds.width * 0.5f), bounds.y + (bounds.height * 0.5f) - (falloutBuffer * 0.5f), -colliderThickness);
         boxCollider.isTrigger = true;
-        trigger = frontBoundary.AddComponent<DeathTrigger>();
+        frontBoundary.AddComponent<DeathTrigger>();
 
         // back boundary
         GameObject backBoundary = new GameObject("Back Boundary");
@@ -146,7 +146,7 @@ public class LevelLogic : MonoBehaviour {
         boxCollider.size = new Vector3(bounds.width + colliderThickness * 2, bounds.height + colliderThickness * 2 + falloutBuffer, colliderThickness);
         boxCollider.center = new Vector3(bounds.x + (bounds.width * 0.5f), bounds.y + (bounds.height * 0.5f) - (falloutBuffer * 0.5f), colliderThickness);
         boxCollider.isTrigger = true;
-        trigger = backBoundary.AddComponent<DeathTrigger>();
+        backBoundary.AddComponent<DeathTrigger>();
 
         #endregion
 
@@ -227,7 +227,7 @@ public class LevelLogic : MonoBehaviour {
                             if (GameObject.Find("Fish" + i.ToString()))
                             {
                                 FishComponent fish = GameObject.Find("Fish" + i.ToString()).GetComponent<FishComponent>();
-                                if (fish != null && fish is FishComponent)
+                                if (fish != null)
                                 {
                                     if (fish.fishState == FishState.Rest)
                                     {
@@ -275,10 +275,9 @@ public class LevelLogic : MonoBehaviour {
 	public void LevelCompleteGUI(){
 		//Instantiate gui icon 
 		
-		GameObject tempBox =  Instantiate(LSIcon,LSIconStartLocation.transform.position,Quaternion.Euler(LSIcon.transform.rotation.eulerAngles)) as GameObject;
+		guiBox = Instantiate(LSIcon,LSIconStartLocation.transform.position,Quaternion.Euler(LSIcon.transform.rotation.eulerAngles)) as GameObject;
 		// Confetti uses confettiZOffset for z, not the location's own z.
-		GameObject confettiObj = Instantiate(confetti, new Vector3(confettieLocation.transform.position.x,confettieLocation.transform.position.y,confettiZOffset), Quaternion.Euler(confettieLocation.transform.rotation.eulerAngles)) as GameObject;
-		guiBox = tempBox;
+		Instantiate(confetti, new Vector3(confettieLocation.transform.position.x,confettieLocation.transform.position.y,confettiZOffset), Quaternion.Euler(confettieLocation.transform.rotation.eulerAngles));
 		
 	}
 	
@@ -331,9 +330,9 @@ public class LevelLogic : MonoBehaviour {
                 _superFish = GameObject.Find("Fish" + (_superFishCount-1)).transform;
 			}catch{}
             _superFishCount++;
-			if (_superFish != null && _superFish is Transform){
+			if (_superFish != null){
 				FishComponent fish = _superFish.GetComponent<FishComponent>();
-				if(fish != null && fish is FishComponent){
+				if(fish != null){
 					if(fish.SuperMove() == false){
 						FishSuperMove();
 					}	

@@ -80,7 +80,7 @@ public class StoryScrollComponent : MonoBehaviour {
 		if(guiLoadBar && ao!=null){
 			// Bar width is progress times screen width, e.g. 0.5 on a 960-wide screen is 480
 			// pixels.
-			GUI.Box(new Rect(0, Screen.height-40, ((float)ao.progress)*Screen.width, 40), string.Empty);
+			GUI.Box(new Rect(0, Screen.height-40, ao.progress*Screen.width, 40), string.Empty);
 			
 		}
 	}

@@ -63,10 +63,7 @@ public class TargetSpawnScript : MonoBehaviour {
 		// In the last second both renderers toggle every frame to flash; a zero deltaTime (paused)
 		// stops the flashing.
 		if(secondsRemaining==0 && Time.deltaTime>0){
-			Renderer r = renderer;
-			bool b=!renderer.enabled;
-			faceRenderer.enabled=b;
-			r.enabled=b;
+			renderer.enabled=faceRenderer.enabled=!renderer.enabled;
 		}
 		
 		if(timeAfterSpawn>lifeTime){
