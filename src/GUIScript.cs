@@ -407,10 +407,10 @@ public class GUIScript : MonoBehaviour
 			float y = Screen.height - h - rechargebarOffsetY;
 			Rect rechargePosition = new Rect((Screen.width - w) * 0.5f, y, w, h);
 			// Group width scales with recharge state, clipping the full-size scale texture.
-			Rect killerPosition = new Rect(rechargePosition.x, rechargePosition.y, rechargePosition.width * rechargeState, rechargePosition.height);
+			Rect scalePosition = new Rect(rechargePosition.x, rechargePosition.y, rechargePosition.width * rechargeState, rechargePosition.height);
 			Rect textureCoords = new Rect(0, 0, w, h);
         	GUI.DrawTexture(rechargePosition, rechargebarBottom);
-        	GUI.BeginGroup(killerPosition);
+        	GUI.BeginGroup(scalePosition);
         	GUI.DrawTexture(textureCoords, rechargebarScale);
 			GUI.EndGroup();
 			
